@@ -1,0 +1,169 @@
+using UnityEngine;
+
+/// <summary>
+/// Tracks level time against Time.timeSinceLevelLoad, minus paused spans, and draws a bar that
+/// shrinks as time passes.
+/// </summary>
+public class GameTimer : MonoBehaviour
+{
+	private double start = -1;
+	private double startTime = -1;
+	private double seconds = -1;
+	
+	private bool isStarted;
+	public bool isPaused;
+	private float timeDelay;
+	private double start_paused_seconds = -1;
+	private double paused_seconds = -1;
+	
+	private float offsetx;
+	
+	public Texture2D texture_gameplay_timebar_clock;
+	public Texture2D texture_gameplay_timebar;
+	public Texture2D texture_gameplay_timerbar_back;
+	
+	//time bar rect
+	private Rect timebar_rect;
+	
+	
+	/// <summary>
+	/// Resources are loaded in the constructor, before Start.
+	/// </summary>
+	public GameTimer()
+	{
+		//initialize the textures here.
+		
+		texture_gameplay_timebar_clock = (Texture2D)Resources.Load ("GamePlay/timebar_clock", typeof (Texture2D));
+		texture_gameplay_timebar = (Texture2D)Resources.Load ("GamePlay/timebar", typeof (Texture2D));
+		texture_gameplay_timerbar_back = (Texture2D)Resources.Load ("GamePlay/timebar_back", typeof (Texture2D));
+		
+		//define the timebar texture rect
+		
+		timebar_rect = new Rect (Utils.getX (525), Utils.getY (25), Utils.getX (texture_gameplay_timebar.width), Utils.getX (texture_gameplay_timebar.height));
+		
+	}
+	
+	public void ResetTime()
+	{
+		timebar_rect.width = Utils.getX (texture_gameplay_timebar.width);
+		start = Time.timeSinceLevelLoad;
+	}
+	
+	void OnGUI ()
+	{
+		GUI.depth = 2;
+		
+		//to find the timebar position, it should be the sum total of the timer background texture and the timebar
+		DrawBackground (520, 20, texture_gameplay_timerbar_back, -5, -5);
+		DrawTimeBarBackground (525, 25, texture_gameplay_timebar, -5, -5);
+		DrawBackground (445, 0, texture_gameplay_timebar_clock, -10, -10);
+	}
+	
+	void DrawBackground (float x, float y, Texture2D texture_, float offsetX, float offsetY)
+	{
+		offsetX = texture_.width * (offsetX / (float)100);
+		offsetY = texture_.height * (offsetY / (float)100);
+		GUI.DrawTexture (new Rect (Utils.getX (x), Utils.getY (y), Utils.getX (texture_.width), Utils.getY (texture_.height + offsetY)), texture_);
+		
+	}
+	
+	void DrawTimeBarBackground (float x, float y, Texture2D texture_, float offsetX, float offsetY)
+	{
+		offsetX = Utils.getX (texture_.width) * (offsetX / (float)100);
+		offsetY = Utils.getY (texture_.height) * (offsetY / (float)100);
+		
+		if (!isPaused && isStarted) {
+			// Bar width = full width minus pixels-per-second times active seconds; e.g. 200 px
+			// over 40 s shrinks 5 px per second, empty at 40 s.
+			timebar_rect.width = Utils.getX (texture_gameplay_timebar.width) - Utils.getX (offsetx) * (float)(Time.timeSinceLevelLoad - start - paused_seconds);
+		}
+		GUI.DrawTexture (timebar_rect, texture_);
+	}
+	
+	
+	public void reset ()
+	{
+		ResetTime ();
+		isStarted = false;
+		isPaused = false;
+		start_paused_seconds = 0;
+		paused_seconds = 0;
+		start = Time.timeSinceLevelLoad;
+		startTime = 0;
+	}
+	
+	public void StartTime ()
+	{
+		reset ();
+		startTime = 0;
+		start = Time.timeSinceLevelLoad;
+		isStarted = true;
+	}
+	
+	public void Pause ()
+	{
+		start_paused_seconds = Time.timeSinceLevelLoad;
+		isPaused = true;
+	}
+	
+	public void Resume ()
+	{
+		isPaused = false;
+		// Pauses accumulate so elapsed time excludes every paused span, not just the last.
+		paused_seconds += Time.timeSinceLevelLoad - start_paused_seconds;
+	}
+	
+	public void SetTimeDuration (float t)
+	{
+		timeDelay = t;
+		// Pixels removed per second; a duration of zero makes this divide by zero.
+		offsetx = texture_gameplay_timebar.width / timeDelay;
+	}
+	
+	public void Increment (float t)
+	{
+		start += t;
+		// Moving start past the current time would give negative elapsed time, so the timer resets
+		// instead.
+		if (start > Time.timeSinceLevelLoad) {
+			reset ();
+		}
+	}
+	
+	public void Decrement (float t)
+	{
+		start -= t;
+		if (start < 0) {
+			reset ();
+		}
+		
+	}
+	
+	public int GetElapsedTime ()
+	{
+		if (!isPaused) {
+			seconds = Time.timeSinceLevelLoad - start - paused_seconds;
+			return (int)seconds;
+		}
+		return (int)seconds;
+	}
+	
+	
+	/// <summary>
+	/// Returns true once each time another timeDelay seconds pass since the last true, and never
+	/// while paused.
+	/// </summary>
+	public bool Toggle ()
+	{
+		if (!isPaused) {
+			seconds = Time.timeSinceLevelLoad - start - paused_seconds;
+			
+			if (seconds - startTime >= timeDelay) {
+				startTime = seconds;
+				return true;
+			}
+			return false;
+		}
+		return false;
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Skip_Text : MonoBehaviour {
+	
+	public GameObject loading;
+	
+	void OnMouseDown(){
+		
+		// Shown before the load call so it is visible while GamePlay loads.
+		loading.SetActive(true);
+		Application.LoadLevel("GamePlay");
+		
+	}
+}
