@@ -1,4 +1,3 @@
-
 /// <summary>
 /// Preference keys, product ids and store links shared by the menus.
 /// </summary>

@@ -91,7 +91,7 @@ namespace UnityEngine {
 			foreach (Rigidbody body in All<Rigidbody> ()) {
 				body.Fall ();
 			}
-			Touch ();
+			Contacts ();
 			foreach (Animation animation in All<Animation> ()) {
 				animation.Advance (Time.deltaTime);
 			}
@@ -236,7 +236,7 @@ namespace UnityEngine {
 		}
 
 		/// <summary>Colliders that come to overlap, one of them with a Rigidbody, get OnCollisionEnter on both sides.</summary>
-		static void Touch () {
+		static void Contacts () {
 			List<Collider> colliders = All<Collider> ();
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>> ();
 			for (int i = 0; i < colliders.Count; i++) {
