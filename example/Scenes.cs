@@ -177,7 +177,7 @@ public static class Scenes {
 		script.gameOverClip = new AudioClip { name = "game_over" };
 	}
 
-	/// <summary>An animal on "ShipsLayer" tagged "Enemy", patrolling a line of its parent tagged group.</summary>
+	/// <summary>An animal on "ShipsLayer" tagged "Enemy", patrolling a line of its parent tagged group from its first node.</summary>
 	static GameObject Animal (string name, string group, float x, float z, string run, string idle, string death) {
 		GameObject parent = Tagged (name + " group", group, x, z);
 		GameObject animal = Make (name, 0f, 0f, 0f, parent);
@@ -190,11 +190,12 @@ public static class Scenes {
 		animal.AddComponent<Rigidbody> ();
 		PathWay path = Make (name + " route", 0f, 0f, 0f, parent).AddComponent<PathWay> ();
 		path.isCircular = true;
-		path.nodes = new Transform[] { Make ("near", 0f, 0f, -3f, path.gameObject).transform, Make ("far", 0f, 0f, 3f, path.gameObject).transform, Make ("back", 0f, 0f, -3f, path.gameObject).transform };
+		path.nodes = new Transform[] { Make ("near", 0f, 0f, -3f, path.gameObject).transform, Make ("far", 0f, 0f, 3f, path.gameObject).transform };
 		Way_Points way = animal.AddComponent<Way_Points> ();
 		way.path = path;
 		way.speed = 1f;
 		way.turnSpeed = 3f;
+		way.isCustomStart = true;
 		way.objectToMoveTowards = path.nodes [0];
 		return animal;
 	}

@@ -201,7 +201,8 @@ public class GameOverScript : MonoBehaviour
 				if (mhit.collider.gameObject == dialogYesButton.gameObject) {
 						mainMenuButton.SetActive (true);
 						restartButton.SetActive (true);
-						nextButton.SetActive (true);
+						// A failed run keeps Next hidden.
+						nextButton.SetActive (PlayerPrefs.GetString ("GameOver") == "LevelComplete");
 						AGameUtils.rateUsLink ();
 						// Once set, Start skips the rate prompt on every later game over.
 						PlayerPrefs.SetInt ("RateUs", 1);

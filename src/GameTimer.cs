@@ -27,9 +27,9 @@ public class GameTimer : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Resources are loaded in the constructor, before Start.
+	/// Resources are loaded in Awake, before Start.
 	/// </summary>
-	public GameTimer()
+	void Awake ()
 	{
 		//initialize the textures here.
 		
@@ -39,7 +39,7 @@ public class GameTimer : MonoBehaviour
 		
 		//define the timebar texture rect
 		
-		timebar_rect = new Rect (Utils.getX (525), Utils.getY (25), Utils.getX (texture_gameplay_timebar.width), Utils.getX (texture_gameplay_timebar.height));
+		timebar_rect = new Rect (Utils.getX (525), Utils.getY (25), Utils.getX (texture_gameplay_timebar.width), Utils.getY (texture_gameplay_timebar.height));
 		
 	}
 	

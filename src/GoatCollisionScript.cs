@@ -26,6 +26,8 @@ public class GoatCollisionScript : MonoBehaviour {
 		// is about 0.67 s in real time.
 		yield return new WaitForSeconds (0.4f);
 	 	GameObject blooood = (GameObject) Instantiate(blood , bulet_move_to.transform.position , bulet_move_to.transform.rotation);
+			// The copy shows even after the line below has hidden the original at an earlier hit.
+			blooood.SetActive(true);
 			Destroy (blooood , 0.1f);
 			// Deactivates the prefab reference itself, not the spawned copy.
 			blood.SetActive(false);

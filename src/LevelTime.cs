@@ -36,7 +36,8 @@ public class LevelTime : MonoBehaviour {
 			if (minutes > 1) {
 				textString = textString + (int)minutes + ":";
 			}
-			textString = textString + (int)seconds;
+			// After the minutes the seconds take two digits, so 125 s reads "2:05".
+			textString = textString + ((int)seconds).ToString (minutes > 1 ? "00" : "0");
 			textMesh.text = textString;
 		}
 	}

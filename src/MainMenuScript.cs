@@ -65,9 +65,8 @@ public class MainMenuScript : MonoBehaviour {
 		}
 
 
-		// GetKey stays true while Escape is held, so the ad call and the dialog activation repeat
-		// every frame until release.
-		if(Input.GetKey(KeyCode.Escape))
+		// GetKeyDown is true only in the frame Escape goes down, so holding it shows the ad once.
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			if(PlayerPrefs.GetInt(GameConstants.remove_Ads_Preference_Tag) != 1)
 			{

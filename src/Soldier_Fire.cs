@@ -31,14 +31,14 @@ public class Soldier_Fire : MonoBehaviour {
 		distance_player = Vector3.Distance (this.gameObject.transform.position , Wolf_.gameObject.transform.position);
 		
 		// Update starts a new Delay on every frame that the deer is within radius_player and not
-		// trotting.
+		// trotting, and stops every pending one on any other frame.
 		if (distance_player< radius_player  &&  Wolf_.animation.IsPlaying("deer_trotting")==false)
 		{
-			StartCoroutine(Delay());
+			StartCoroutine("Delay");
 		}
 		else {
 			
-			StopCoroutine(Delay());
+			StopCoroutine("Delay");
 		}
 	}
 	
@@ -54,7 +54,7 @@ public class Soldier_Fire : MonoBehaviour {
 			
 			cam1.enabled=false;
 			
-			StopCoroutine(Delay());
+			StopCoroutine("Delay");
 			
 		}
 	}

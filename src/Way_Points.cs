@@ -11,7 +11,7 @@ public class Way_Points : MonoBehaviour {
 	public bool isCustomStart=false;
 	bool follow=true;
 	
-	void start () 
+	void Start () 
 	{
 		follow=false;
 		Debug.Log("TrainWayPointFollow starts");
@@ -86,15 +86,16 @@ public class Way_Points : MonoBehaviour {
 	
 	void checkAndChangeNextNode()
 	{
-		// A node counts as reached within 2 units, and the target then moves to the next index.
-		if((transform.position-path.nodes[currentNodeIndex].transform.position).magnitude<2){
+		// A node counts as reached within 2 units, and the target then moves to the next index; a
+		// route that is not circular keeps its last node.
+		if((transform.position-path.nodes[currentNodeIndex].transform.position).magnitude<2 && (path.isCircular || currentNodeIndex<path.nodes.Length-1)){
 			
 			currentNodeIndex++;
 
-			objectToMoveTowards = path.nodes[currentNodeIndex];
+			objectToMoveTowards = path.nodes[currentNodeIndex % path.nodes.Length];
 		}
 		//last node
-		if(path.isCircular && (path.nodes.Length-1)==(currentNodeIndex)){
+		if(path.isCircular && path.nodes.Length==currentNodeIndex){
 			currentNodeIndex = 0;
 			objectToMoveTowards = path.nodes[currentNodeIndex];
 			currentNodeTrasform = path.nodes[currentNodeIndex].transform;

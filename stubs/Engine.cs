@@ -17,6 +17,8 @@ namespace UnityEngine {
 		internal static List<Coroutine> coroutines = new List<Coroutine> ();
 		internal static List<KeyValuePair<GameObject, float>> destroys = new List<KeyValuePair<GameObject, float>> ();
 		internal static string pendingLevel;
+		/// <summary>True while a scene's builder runs, and while a component's constructor runs.</summary>
+		internal static bool building, constructing;
 		static Dictionary<string, Action> builders = new Dictionary<string, Action> ();
 		static HashSet<Tuple<Collider, Collider>> contacts = new HashSet<Tuple<Collider, Collider>> ();
 
@@ -41,7 +43,9 @@ namespace UnityEngine {
 			contacts.Clear ();
 			scene = name;
 			Time.timeSinceLevelLoad = 0f;
+			building = true;
 			builders [name] ();
+			building = false;
 			foreach (Animation animation in All<Animation> ()) {
 				if (animation.clip != null) {
 					animation.Play ();

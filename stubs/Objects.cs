@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine.SocialPlatforms {
 	/// <summary>The social platform; the scripts only name its namespace.</summary>
@@ -72,16 +73,27 @@ namespace UnityEngine {
 			return (T)AddComponent (typeof (T));
 		}
 
-		/// <summary>Adds the component, after those that its [RequireComponent] asks for.</summary>
+		/// <summary>Adds the component, after those that its [RequireComponent] asks for; a script added while no scene is being built wakes at once.</summary>
 		public Component AddComponent (Type type) {
 			foreach (RequireComponent required in type.GetCustomAttributes (typeof (RequireComponent), true)) {
 				if (GetComponent (required.type) == null) {
 					AddComponent (required.type);
 				}
 			}
-			Component component = (Component)Activator.CreateInstance (type);
+			Engine.constructing = true;
+			Component component;
+			try {
+				component = (Component)Activator.CreateInstance (type);
+			} finally {
+				Engine.constructing = false;
+			}
 			component.gameObject = this;
 			components.Add (component);
+			MonoBehaviour behaviour = component as MonoBehaviour;
+			if (behaviour != null && !Engine.building && activeInHierarchy) {
+				behaviour.awoken = true;
+				Engine.Send (behaviour, "Awake");
+			}
 			return component;
 		}
 
@@ -152,15 +164,23 @@ namespace UnityEngine {
 			return coroutine;
 		}
 
-		/// <summary>Stops the coroutine started with this very enumerator.</summary>
-		public void StopCoroutine (IEnumerator routine) {
-			Engine.coroutines.RemoveAll (c => c.routine == routine);
+		/// <summary>Starts the script's IEnumerator method of that name.</summary>
+		public Coroutine StartCoroutine (string methodName) {
+			Coroutine coroutine = StartCoroutine ((IEnumerator)GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke (this, null));
+			coroutine.methodName = methodName;
+			return coroutine;
+		}
+
+		/// <summary>Stops every coroutine of this script started by that name.</summary>
+		public void StopCoroutine (string methodName) {
+			Engine.coroutines.RemoveAll (c => c.owner == this && c.methodName == methodName);
 		}
 	}
 
 	public sealed class Coroutine {
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string methodName;
 		internal float resumeAt;
 		internal int frame;
 	}

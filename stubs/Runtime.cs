@@ -35,7 +35,6 @@ namespace UnityEngine {
 		public static bool GetMouseButton (int button) { return mouseNow; }
 		public static bool GetMouseButtonDown (int button) { return mouseNow && !mouseBefore; }
 		public static bool GetMouseButtonUp (int button) { return !mouseNow && mouseBefore; }
-		public static bool GetKey (KeyCode key) { return keysNow.Contains (key); }
 		public static bool GetKeyDown (KeyCode key) { return keysNow.Contains (key) && !keysBefore.Contains (key); }
 
 		/// <summary>"Jump" is the space key.</summary>
@@ -157,8 +156,11 @@ namespace UnityEngine {
 	}
 
 	public static class Resources {
-		/// <summary>A texture from Resources/path.png beside the program, its size read from the PNG header; null when there is none.</summary>
+		/// <summary>A texture from Resources/path.png beside the program, its size read from the PNG header; null when there is none. As in the engine, not from a script's constructor.</summary>
 		public static Object Load (string path, Type systemTypeInstance) {
+			if (Engine.constructing) {
+				throw new InvalidOperationException ("Resources.Load is not allowed in a MonoBehaviour constructor; call it in Awake or Start");
+			}
 			string png = Path.Combine (AppContext.BaseDirectory, "Resources", path + ".png");
 			if (!File.Exists (png)) {
 				return null;

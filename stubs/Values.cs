@@ -186,7 +186,7 @@ namespace UnityEngine {
 		public int fingerId;
 	}
 
-	public enum TouchPhase { Began, Moved, Ended }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public enum QueueMode { CompleteOthers, PlayNow }
 

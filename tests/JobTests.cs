@@ -45,6 +45,9 @@ public class JobTests : Play {
 		Run ("wait 0.5");
 		Assert.Equal ("2:29", Text ("Clock"));
 		Assert.Equal (150, PlayerPrefs.GetInt ("Time"));
+		Time.timeScale = 25f;
+		Run ("wait 1");
+		Assert.Equal ("2:04", Text ("Clock"));
 		Time.timeScale = 200f;
 		Run ("wait 1");
 		Assert.Equal ("Game Over", Engine.scene);
@@ -123,6 +126,11 @@ public class JobTests : Play {
 	[Fact]
 	public void TheHunterShootsOnceAtAStillDeer () {
 		Engine.Load ("GamePlay");
+		Place ("Hunters", 0f, 4f);
+		Run ("wait 1");
+		Place ("Hunters", 12f, 12f);
+		Run ("wait 2");
+		Assert.DoesNotContain ("rifle_shot", output.ToString ());
 		Place ("Hunters", 0f, 4f);
 		Until (() => output.ToString ().Contains ("[sound] rifle_shot on Marine_Troop_rifle"));
 		Assert.Equal ("deer_died", Playing ("deer_mesh"));

@@ -49,6 +49,17 @@ public class RuleTests : Play {
 	}
 
 	[Fact]
+	public void EveryBulletHitBleeds () {
+		Engine.Load ("GamePlay");
+		GameObject bullet = Find ("Marine_Troop_rifle").GetComponent<Soldier_Fire> ().actual_Bulet;
+		for (int hit = 0; hit < 2; hit++) {
+			Object.Instantiate (bullet, Find ("target").transform.position, Quaternion.identity);
+			Until (() => Find ("blood(Clone)") != null);
+			Run ("wait 0.5");
+		}
+	}
+
+	[Fact]
 	public void PauseWaitsForTheObjectiveAndTheTutorialShowsOnce () {
 		Engine.Load ("GamePlay");
 		Run ("wait 0.1");
@@ -114,6 +125,7 @@ public class RuleTests : Play {
 		Engine.Load ("Game Over");
 		Run ("wait 0.1", "click Yes");
 		Assert.Contains ("[open] " + GameConstants.rateUsLink, output.ToString ());
+		Assert.Null (Find ("Next"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("RateUs"));
 		PlayerPrefs.SetInt ("gameCount", 2);
 		Engine.Load ("Game Over");
@@ -159,14 +171,20 @@ public class RuleTests : Play {
 		Place ("ZEBRA group", 0f, 8f);
 		Way_Points way = Find ("ZEBRA").GetComponent<Way_Points> ();
 		Transform[] nodes = way.path.nodes;
-		way.transform.position = nodes [0].position;
+		way.objectToMoveTowards = nodes [1];
 		Run ("wait 0.1");
-		Assert.Same (nodes [1], way.objectToMoveTowards);
-		way.setCustomStartNode (nodes [1].gameObject);
+		Assert.Equal (1, way.currentNodeIndex);
 		way.transform.position = nodes [1].position;
 		Run ("wait 0.1");
 		Assert.Equal (0, way.currentNodeIndex);
 		Assert.Same (nodes [0], way.objectToMoveTowards);
+		way.transform.position = nodes [0].position;
+		Run ("wait 0.1");
+		Assert.Same (nodes [1], way.objectToMoveTowards);
+		way.path.isCircular = false;
+		way.transform.position = nodes [1].position;
+		Run ("wait 0.1");
+		Assert.Equal (1, way.currentNodeIndex);
 		way.setNewPath (way.path);
 		Vector3 still = way.transform.position;
 		Run ("wait 0.5");
