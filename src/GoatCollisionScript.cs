@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 public class GoatCollisionScript : MonoBehaviour {
 	int score;
@@ -13,7 +12,6 @@ public class GoatCollisionScript : MonoBehaviour {
 	public static int col_chek;
 	public GameObject blood;
 	public Transform bulet_move_to;
-	static Dictionary<string, int> aa;
 	public static event System.Action<GameObject> GoatCollisionWithObjectType_;
 
 	// Use this for initialization

@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class ScoreScript : MonoBehaviour {
 	public int score;
-	private static System.Collections.Generic.Dictionary<string,int> ap;
 
 	// Use this for initialization
 	void Start () {
