@@ -150,7 +150,7 @@ public class GameOverScript : MonoBehaviour
 				PlayerPrefs.SetInt ("TotalEarning", totalEarning);
 				levelTxt.transform.GetComponent<TextMesh> ().text = string.Empty + PlayerPrefs.GetInt ("Level");
 				timeTxt.transform.GetComponent<TextMesh> ().text = " " + PlayerPrefs.GetInt ("Time") + " Sec";
-				earningTxt.transform.GetComponent<TextMesh> ().text = " " + PlayerPrefs.GetInt ("Earning") + string.Empty;
+				earningTxt.transform.GetComponent<TextMesh> ().text = " " + PlayerPrefs.GetInt ("Earning");
 				totalEarningTxt.transform.GetComponent<TextMesh> ().text = " " + PlayerPrefs.GetInt ("TotalEarning");
 				
 				

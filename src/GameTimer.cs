@@ -61,16 +61,16 @@ public class GameTimer : MonoBehaviour
 	
 	void DrawBackground (float x, float y, Texture2D texture_, float offsetX, float offsetY)
 	{
-		offsetX = texture_.width * (offsetX / (float)100);
-		offsetY = texture_.height * (offsetY / (float)100);
+		offsetX = texture_.width * (offsetX / 100);
+		offsetY = texture_.height * (offsetY / 100);
 		GUI.DrawTexture (new Rect (Utils.getX (x), Utils.getY (y), Utils.getX (texture_.width), Utils.getY (texture_.height + offsetY)), texture_);
 		
 	}
 	
 	void DrawTimeBarBackground (float x, float y, Texture2D texture_, float offsetX, float offsetY)
 	{
-		offsetX = Utils.getX (texture_.width) * (offsetX / (float)100);
-		offsetY = Utils.getY (texture_.height) * (offsetY / (float)100);
+		offsetX = Utils.getX (texture_.width) * (offsetX / 100);
+		offsetY = Utils.getY (texture_.height) * (offsetY / 100);
 		
 		if (!isPaused && isStarted) {
 			// Bar width = full width minus pixels-per-second times active seconds; e.g. 200 px

@@ -25,7 +25,7 @@ public class ScoreScript : MonoBehaviour {
 		
 		// Points depend on the tag of the hit object's parent. An unlisted tag adds nothing, but
 		// the text and the saved value are still rewritten.
-		string sName = (string)collisionObject.transform.parent.tag;
+		string sName = collisionObject.transform.parent.tag;
 		
 		switch(sName){
 		

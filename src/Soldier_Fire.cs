@@ -81,7 +81,7 @@ public class Soldier_Fire : MonoBehaviour {
 			
 			this.gameObject.transform.LookAt(wolf_mesh);
 			
-			GameObject bulet=((GameObject)Object.Instantiate(actual_Bulet,cube.transform.position,cube.transform.rotation));
+			GameObject bulet=(GameObject)Object.Instantiate(actual_Bulet,cube.transform.position,cube.transform.rotation);
 			
 			blood.transform.position=bulet_move_to.transform.position;
 			
