@@ -173,9 +173,9 @@ public class GamePlay : MonoBehaviour
 	AudioClip returnClipForCollisionObject(GameObject obj)
 	{
 		
-		string tag = obj.transform.name;
+		string objectName = obj.transform.name;
 		AudioClip clip = null;
-		switch (tag) {
+		switch (objectName) {
 		
 		case "Deer new2":
 			clip = deerSound;
