@@ -54,10 +54,8 @@ using UnityEngine;
 		   	//obj must have rectangle based size
 		    		//localScale.x for new origin is V=boundWidth or offset of boundWidth for center origin V=boundWidth/2;		   
         		float X=obj.localScale.x;
-			float Y=obj.localScale.y;
 			
 			float newX=  X*640f/960f* Screen.width/Screen.height;
-			float newY=Y*960f/640f* Screen.width/Screen.height;
 			
 		    // Only the x scale and x position change. The y and z values are kept.
 		    obj.localScale=new Vector3(newX,obj.localScale.y,obj.localScale.z);
@@ -71,17 +69,15 @@ using UnityEngine;
 		{
 		    		   	//obj must have rectangle based size
 		    		//localScale.x for new origin is V=boundWidth or offset of boundWidth for center origin V=boundWidth/2;		   
-        		float X=obj.localScale.x;
-			return  X*640f/960f* Screen.width/Screen.height;
+			return  obj.localScale.x*640f/960f* Screen.width/Screen.height;
 		}
 		
 		public static float getMultiObjectY(Transform obj)
 		{
 		    		   	//obj must have rectangle based size
 		    		//localScale.x for new origin is V=boundWidth or offset of boundWidth for center origin V=boundWidth/2;		   
-        		float Y=obj.localScale.y;
 			// Uses 960/640 instead, so at 1920x1080 the factor is about 2.667.
-			return Y*960f/640f* Screen.width/Screen.height;
+			return obj.localScale.y*960f/640f* Screen.width/Screen.height;
 			
 		}
 		
@@ -89,8 +85,7 @@ using UnityEngine;
 		{
 		    		   	//obj must have rectangle based size
 		    		//localScale.x for new origin is V=boundWidth or offset of boundWidth for center origin V=boundWidth/2;		   
-			float val=x*640f/960f* Screen.width/Screen.height;
-			return val;
+			return x*640f/960f* Screen.width/Screen.height;
 		}
 
 
